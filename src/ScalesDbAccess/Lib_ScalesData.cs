@@ -253,7 +253,7 @@ namespace ScalesDbAccess
                     string sRow = string.Format("\"{0}\" : \"{1}\",", dc.ColumnName, value);
                     sb.AppendLine(sRow);
                 }
-            sb.AppendLine(string.Format("\"{0}\" : \"{1}\",", "ID_DATABASA", ID_DataBasa));
+            sb.AppendLine(string.Format("\"{0}\" : \"{1}\"", "ID_DATABASA", ID_DataBasa));
             sb.AppendLine("}");
             return sb.ToString();
         }
@@ -354,7 +354,7 @@ namespace ScalesDbAccess
                     string sRow = string.Format("\"{0}\" : \"{1}\",", dc.ColumnName, value);
                     sb.AppendLine(sRow);
                 }
-            sb.AppendLine(string.Format("\"{0}\" : \"{1}\",", "ID_DATABASA", ID_DataBasa));
+            sb.AppendLine(string.Format("\"{0}\" : \"{1}\"", "ID_DATABASA", ID_DataBasa));
             sb.AppendLine("}");
             return sb.ToString();
         }
