@@ -247,9 +247,9 @@ namespace ScalesDbAccess
                             value = "";
                         }
                     }
-                    value = value.Replace("\"","");
-                    value = value.Replace("\"", "");
-                    value = value.Replace("\\", "");
+                    value = value.Replace("\\", "\\\\");
+                    value = value.Replace("\"", "\\\"");
+                    value = Regex.Replace(value, "[\\x00-\\x1f]", m => "\\u" + ((int)m.Value[0]).ToString("x4"));
                     string sRow = string.Format("\"{0}\" : \"{1}\",", dc.ColumnName, value);
                     sb.AppendLine(sRow);
                 }
@@ -348,9 +348,9 @@ namespace ScalesDbAccess
                             value = "";
                         }
                     }
-                    value = value.Replace("\"", "");
-                    value = value.Replace("\"", "");
-                    value = value.Replace("\\", "");
+                    value = value.Replace("\\", "\\\\");
+                    value = value.Replace("\"", "\\\"");
+                    value = Regex.Replace(value, "[\\x00-\\x1f]", m => "\\u" + ((int)m.Value[0]).ToString("x4"));
                     string sRow = string.Format("\"{0}\" : \"{1}\",", dc.ColumnName, value);
                     sb.AppendLine(sRow);
                 }
@@ -463,7 +463,7 @@ namespace ScalesDbAccess
             }
             catch
             {
-                return new DataSet();
+                throw;
             }
         }
 

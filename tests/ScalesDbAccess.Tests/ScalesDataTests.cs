@@ -96,6 +96,7 @@ namespace ScalesDbAccess.Tests
             Assert.Equal("2026-11-02 00:00:00", first.GetProperty("EVENT_DATE").GetString());
             Assert.Equal("08:10:00", first.GetProperty("EVENT_TIME").GetString());
             Assert.Equal("2026-11-02 08:15:00.125", first.GetProperty("DATETIME_UPDATE").GetString());
+            Assert.Equal(ScalesDbFixture.Text, first.GetProperty("DOC_NUMB").GetString());
             Assert.Equal("base1", first.GetProperty("ID_DATABASA").GetString());
             Assert.False(first.TryGetProperty("GRAPHIC_VES", out _));
 
@@ -119,6 +120,7 @@ namespace ScalesDbAccess.Tests
             Assert.Equal("Calibration", first.GetProperty("EVENS_REG").GetString());
             Assert.Equal("Weighing", first.GetProperty("TYPEVENS_REG").GetString());
             Assert.Equal("2026-11-02 08:00:00.125", first.GetProperty("DATETIME_UPDATE").GetString());
+            Assert.Equal(ScalesDbFixture.Text, first.GetProperty("COMP").GetString());
             Assert.Equal(Convert.ToBase64String(db.Graph), first.GetProperty("GRAPHIC_VES").GetString());
             Assert.False(Json(data.GetNearestRegJson(Nov1, "base1", false)).TryGetProperty("GRAPHIC_VES", out _));
 
@@ -150,12 +152,12 @@ namespace ScalesDbAccess.Tests
         }
 
         [Fact]
-        public void ExecuteDataSet_ReadsAParameterisedQuery_AndNoTablesForBadSql()
+        public void ExecuteDataSet_ReadsAParameterisedQuery_AndThrowsOnBadSql()
         {
             DataSet ds = data.ExecuteDataSet("select COMMENTS from SP_REG where CODE = @code",
                 new List<FbParameter> { new FbParameter("code", 3) });
             Assert.Equal("third check", Assert.Single(ds.Tables[0].Rows.Cast<DataRow>())["COMMENTS"]);
-            Assert.Empty(data.ExecuteDataSet("select NOTHING from NOWHERE", new List<FbParameter>()).Tables);
+            Assert.Throws<FbException>(() => data.ExecuteDataSet("select NOTHING from NOWHERE", new List<FbParameter>()));
         }
     }
 }
