@@ -22,15 +22,15 @@ namespace ScalesDbAccess
 
         private string GetSqlText_Reg(List<VesyField> AFields)
         {
-            string str1 = "";
+            string selects = "";
             foreach (VesyField field in AFields)
                 if (field.FieldDataType != VesyFieldDataType.Photo)
-                    str1 = str1 + field.SelectFieldNameFull + ",";
+                    selects = selects + field.SelectFieldNameFull + ",";
 
-            if (str1.Length > 0)
-                str1 = str1.Substring(0, str1.Length - 1);
+            if (selects.Length > 0)
+                selects = selects.Substring(0, selects.Length - 1);
 
-            string sql = "select " + str1 +
+            string sql = "select " + selects +
                          " from sp_reg" +
                          " LEFT OUTER JOIN SP_EVENTS_REG ON SP_EVENTS_REG.CODE = SP_REG.evens_reg" +
                          " LEFT OUTER JOIN SP_TYPEVENTS_REG ON SP_TYPEVENTS_REG.CODE = SP_EVENTS_REG.typevens_reg" +
@@ -51,7 +51,7 @@ namespace ScalesDbAccess
             list.Add(new FbParameter("date1", new DateTime(ADate1.Year, ADate1.Month, ADate1.Day, 0, 0, 0)));
             list.Add(new FbParameter("date2", new DateTime(ADate2.Year, ADate2.Month, ADate2.Day, 23, 59, 59)));
             string sql = GetSqlText_Reg(AFields);
-            string sWhere_ = " and (1=1)";
+            string sWhere = " and (1=1)";
             foreach (KeyValuePair<string, string> item in queryString)
             {
                 if (item.Value.Trim() != "")
@@ -60,12 +60,12 @@ namespace ScalesDbAccess
                         {
                             string parName = "filter" + list.Count;
                             list.Add(new FbParameter(parName, "%" + item.Value.Trim().ToUpper() + "%"));
-                            sWhere_ = sWhere_ + " and (upper(" + f.SelectFieldNameShort + ") like @" + parName + ") ";
+                            sWhere = sWhere + " and (upper(" + f.SelectFieldNameShort + ") like @" + parName + ") ";
                         }
             }
 
             sql = sql.Replace("##WHERE_SECTION##",
-                "where sp_reg.DATETIME_UPDATE >= @date1 and sp_reg.DATETIME_UPDATE <= @date2 " + sWhere_);
+                "where sp_reg.DATETIME_UPDATE >= @date1 and sp_reg.DATETIME_UPDATE <= @date2 " + sWhere);
             return ExecuteDataSet(sql, list);
         }
 
@@ -87,13 +87,13 @@ namespace ScalesDbAccess
             list.Add(new FbParameter("date1", new DateTime(ADate1.Year, ADate1.Month, ADate1.Day, 0, 0, 0)));
             list.Add(new FbParameter("date2", new DateTime(ADate2.Year, ADate2.Month, ADate2.Day, 0, 0, 0)));
 
-            string str1 = "";
+            string selects = "";
             foreach (VesyField field in AFields)
                 if (field.FieldDataType != VesyFieldDataType.Photo)
-                    str1 = str1 + "\"" + field.FieldName + "\",";
-            if (str1.Length > 0)
-                str1 = str1.Substring(0, str1.Length - 1);
-            string sWhere_ = " and (1=1)";
+                    selects = selects + "\"" + field.FieldName + "\",";
+            if (selects.Length > 0)
+                selects = selects.Substring(0, selects.Length - 1);
+            string sWhere = " and (1=1)";
             foreach (KeyValuePair<string, string> item in queryString)
             {
                 if (item.Value.Trim() != "")
@@ -102,12 +102,12 @@ namespace ScalesDbAccess
                         {
                             string parName = "filter" + list.Count;
                             list.Add(new FbParameter(parName, "%" + item.Value.Trim().ToUpper() + "%"));
-                            sWhere_ = sWhere_ + " and (upper(" + f.SelectFieldNameShort + ") like @" + parName + ") ";
+                            sWhere = sWhere + " and (upper(" + f.SelectFieldNameShort + ") like @" + parName + ") ";
                         }
             }
-            return ExecuteDataSet("select " + str1 + " from EVENTS" +
+            return ExecuteDataSet("select " + selects + " from EVENTS" +
                                   " where \"DATE\" >= @date1" +
-                                  " and \"DATE\" <= @date2 " +sWhere_+
+                                  " and \"DATE\" <= @date2 " +sWhere+
                                   " order by \"DATE\" desc, \"TIME\" desc", list);
         }
 
