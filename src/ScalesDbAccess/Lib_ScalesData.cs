@@ -124,10 +124,10 @@ namespace ScalesDbAccess
             return ExecuteDataSet("select " + selects + " from EVENTS where \"CODE\" = @ACode", list);
         }
 
-        public string GetNearestEventJson(DateTime AUdatetime, string ID_DataBasa, bool Graph)
+        public string GetNearestEventJson(DateTime AUpdatetime, string ID_DataBasa, bool Graph)
         {
             List<FbParameter> list = new List<FbParameter>();
-            DateTime updatetime = AUdatetime.AddMilliseconds(1);
+            DateTime updatetime = AUpdatetime.AddMilliseconds(1);
             list.Add(new FbParameter("AUpdateTime", updatetime));
 
             string selects = "";
@@ -412,23 +412,23 @@ namespace ScalesDbAccess
             }
         }
 
-        public GraphPoints[] GetGraph(byte[] btTmp1)
+        public GraphPoints[] GetGraph(byte[] AGraphData)
         {
-            if (btTmp1.Length < 4)
+            if (AGraphData.Length < 4)
                 return new GraphPoints[0];
             try
             {
-                int ItemsCount = System.BitConverter.ToInt32(btTmp1, 0);
+                int ItemsCount = System.BitConverter.ToInt32(AGraphData, 0);
                 GraphPoints[] Points = new GraphPoints[ItemsCount];
                 int iPoint = 5;
                 for (int i1 = 0; i1 < ItemsCount; i1++)
                 {
-                    Points[i1].Weight = System.BitConverter.ToSingle(btTmp1, (iPoint - 1) + (i1 * 4));
+                    Points[i1].Weight = System.BitConverter.ToSingle(AGraphData, (iPoint - 1) + (i1 * 4));
                 }
                 iPoint = 5 + (ItemsCount * 4);
                 for (int i1 = 0; i1 < ItemsCount; i1++)
                 {
-                    double dt = System.BitConverter.ToDouble(btTmp1, (iPoint - 1) + (i1 * 8));
+                    double dt = System.BitConverter.ToDouble(AGraphData, (iPoint - 1) + (i1 * 8));
                     Points[i1].Time = DateTime.FromOADate(dt);
                 }
                 return Points;
