@@ -369,8 +369,7 @@ namespace ScalesDbAccess
                 if (!IsFieldName(AFieldName))
                     return new byte[0];
                 DataSet ds = ExecuteDataSet("select " + AFieldName + " from SP_REG where CODE=@id", list);
-                object unprepareData = ds.Tables[0].Rows[0][AFieldName];
-                byte[] btData = unprepareData as byte[];
+                byte[] btData = ds.Tables[0].Rows[0][AFieldName] as byte[];
                 return btData ?? new byte[0];
             }
             catch
@@ -389,8 +388,7 @@ namespace ScalesDbAccess
                 if (!IsFieldName(FieldName))
                     return new byte[0];
                 DataSet ds = ExecuteDataSet("select " + FieldName + " from EVENTS where CODE=@id", list);
-                object unprepareData = ds.Tables[0].Rows[0][FieldName];
-                byte[] btData = unprepareData as byte[];
+                byte[] btData = ds.Tables[0].Rows[0][FieldName] as byte[];
                 return btData ?? new byte[0];
             }
             catch
@@ -441,30 +439,22 @@ namespace ScalesDbAccess
 
         public DataSet ExecuteDataSet(string commandtext, List<FbParameter> AParList)
         {
-            try
-            {
-                FbCommand cmd = new FbCommand();
-                FbConnection conn = new FbConnection();
-                conn.ConnectionString = this.strConnectionString;
-                cmd.Connection = conn;
+            FbCommand cmd = new FbCommand();
+            FbConnection conn = new FbConnection();
+            conn.ConnectionString = this.strConnectionString;
+            cmd.Connection = conn;
 
-                foreach (FbParameter par in AParList)
-                    cmd.Parameters.Add(par);
+            foreach (FbParameter par in AParList)
+                cmd.Parameters.Add(par);
 
-                cmd.CommandText = commandtext;
-                DataSet dsResult = new DataSet();
-                FbDataAdapter adapter = new FbDataAdapter();
-                adapter.SelectCommand = cmd;
-                dsResult = new DataSet();
-                adapter.Fill(dsResult);
-                conn.Close();
-                conn.Dispose();
-                return dsResult;
-            }
-            catch
-            {
-                throw;
-            }
+            cmd.CommandText = commandtext;
+            DataSet dsResult = new DataSet();
+            FbDataAdapter adapter = new FbDataAdapter();
+            adapter.SelectCommand = cmd;
+            adapter.Fill(dsResult);
+            conn.Close();
+            conn.Dispose();
+            return dsResult;
         }
 
 
